@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Movement script of a ghost enemy; GameOverHandler removes it from the enemy that reached the
+/// base. The enemies fall under their Rigidbody, so it holds nothing of its own.
+/// </summary>
+public class GhostBehaviour : MonoBehaviour
+{
+}
