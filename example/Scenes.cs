@@ -77,9 +77,11 @@ public partial class Host
 		if (layer == FinisherHUD) go.tag = "Button";
 		return go;
 	}
+	/// <summary>The resources, made once per process as assets are: the game's statics keep them.</summary>
+	static System.Collections.Generic.Dictionary<string, UnityEngine.Object> resources;
 	static GameObject Resource(string name, GameObject go)
 	{
-		Engine.RegisterResource(name, go);
+		resources[name] = go;
 		return go;
 	}
 
@@ -87,7 +89,14 @@ public partial class Host
 
 	static void RegisterResources()
 	{
-		foreach (string sound in Sounds) Engine.RegisterResource(sound, new AudioClip(sound, sound.Contains("Loop") ? 1 : 0.5f));
+		if (resources == null) MakeResources();
+		foreach (var resource in resources) Engine.RegisterResource(resource.Key, resource.Value);
+	}
+
+	static void MakeResources()
+	{
+		resources = new System.Collections.Generic.Dictionary<string, UnityEngine.Object>();
+		foreach (string sound in Sounds) resources[sound] = new AudioClip(sound, sound.Contains("Loop") ? 1 : 0.5f);
 		Engine.Asset(() =>
 		{
 			Resource("soundPrefab", Obj("soundPrefab")).AddComponent<AudioSource>();

@@ -39,8 +39,10 @@ public class FlagBehaviour : MonoBehaviour
 	// Return to normal Box Collider size
 	void OnMouseSlash()
 	{
-		// Restores the default limit and clears the buff before the flag is destroyed.
+		// Restores the default limit and clears the buff before the flag is destroyed; the flag
+		// leaves the field like an enemy.
 		GlobalValues.flagBuffActive = false;
+		GlobalValues.spawnedMobs--;
 		GlobalValues.spawnedMobsLimit = GlobalValues.spawnedMobsLimitDefault;
 		Destroy(gameObject);
 	}

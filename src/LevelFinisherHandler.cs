@@ -163,6 +163,7 @@ public class LevelFinisherHandler : MonoBehaviour {
 
             // Play the stats display and the text below
             animation.Play("LevelFinisherDisplay");
+            StartCoroutine(AnimateStats());
             this.transform.parent.animation.Play("PauseMoveOut", PlayMode.StopAll);
         }
     }

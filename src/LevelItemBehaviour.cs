@@ -21,6 +21,7 @@ public class LevelItemBehaviour : MonoBehaviour {
 			// digits.
 			StartCoroutine(SceneChanger.ChangeScene(worldIndex.ToString() + "-" + levelIndex.ToString("D2")));
 		}else{
+			GlobalValues.firstTimeIntro = false;
 			StartCoroutine(SceneChanger.ChangeScene("0.5 - Cutscene"));
 		}
 	}

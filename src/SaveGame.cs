@@ -4,9 +4,11 @@ public static class SaveGame{
 	
 	public static void Load(){
 
-		// Before the marker key is written by Save, every stored preference is wiped once.
+		// Until the marker key is written, every stored preference is wiped; writing it here makes
+		// that happen once.
 		if(PlayerPrefs.GetInt("firstPlayEver20121019", 0) == 0){
 			PlayerPrefs.DeleteAll();
+			PlayerPrefs.SetInt("firstPlayEver20121019", 1);
 		}
 
 		TimerGlobal.timeSinceStartUp = PlayerPrefs.GetFloat("timeSinceStartUp", 0.0f);

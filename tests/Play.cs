@@ -1,7 +1,9 @@
 // Test helper: one game, started as the host starts it, on a fresh engine, fresh statics and its
 // own prefs file; commands are the host's own.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -22,14 +24,22 @@ public sealed class Play
 		this.prefs = prefsFile ?? Path.Combine(dir, "game.prefs");
 		if (prefs.Length > 0) File.WriteAllLines(this.prefs, prefs);
 		host = new Host(output, platform, this.prefs, 1, Path.Combine(dir, "player.log"));
-		foreach (Type type in typeof(GlobalValues).Assembly.GetTypes())
+		if (fresh == null)
 		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
-			type.TypeInitializer?.Invoke(null, null);
+			fresh = new List<(FieldInfo, object)>();
+			foreach (Type type in typeof(GlobalValues).Assembly.GetTypes())
+			{
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!field.IsLiteral && !field.IsInitOnly) fresh.Add((field, field.GetValue(null)));
+			}
 		}
+		foreach (var (field, value) in fresh) field.SetValue(null, value);
 		host.Start();
 	}
+
+	/// <summary>The game's statics as the process first had them.</summary>
+	static List<(FieldInfo, object)> fresh;
 
 	public Play Do(params string[] commands)
 	{
@@ -40,4 +50,34 @@ public sealed class Play
 	public string Output => output.ToString();
 	public static GameObject Find(string name) => Host.Find(name);
 	public static T Get<T>(string name) where T : Component => Host.Find(name).GetComponent<T>();
+}
+
+public static class PlayExtensions
+{
+	/// <summary>Prefs of a player who has played before: no wipe on load, intro seen.</summary>
+	public static readonly string[] Returning = { "firstPlayEver20121019\t1", "firstTimeIntro\t0", "languageSelected\t1", "language\ten-us" };
+
+	public static string[] With(this string[] prefs, params string[] more)
+	{
+		var all = new System.Collections.Generic.List<string>(prefs);
+		all.AddRange(more);
+		return all.ToArray();
+	}
+
+	/// <summary>From the desktop intro to a level, through the menus, as a player clicks.</summary>
+	public static Play ToLevel(this Play play, int world, int level) => play.Do("click Skip-Button", "wait 1", "click Play-Button", "wait 1",
+		$"click worldPrefab(Clone):{world}", "wait 1", $"click Level(Clone):{level}", "wait 1");
+
+	/// <summary>Clicks this very object (the host names it NAME:k among those of its name).</summary>
+	public static Play Click(this Play play, GameObject target, string command = "click")
+	{
+		int k = 0;
+		foreach (GameObject go in Engine.Objects)
+			if (go.name == target.name)
+			{
+				k++;
+				if (go == target) break;
+			}
+		return play.Do($"{command} {target.name}:{k}");
+	}
 }
