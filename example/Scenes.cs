@@ -8,7 +8,7 @@ using UnityEngine;
 public partial class Host
 {
 	public const int Blocks = 8, Enemy = 9, BackgroundHUD = 10, Bounds = 11, ForegroundHUD = 12, FinisherHUD = 13,
-		Slashable = 14, EnemyMix = 15, ScrollDetector = 16, EnemyMixRadial = 17, Levels = 3;
+		Slashable = 14, EnemyMix = 15, ScrollDetector = 16, EnemyMixRadial = 17, Levels = 4;
 	public const string WorldSelect = "0.3 - World Select";
 	public static readonly string[] WorldNames = { "war-zone", "viking-island", "haunted-hill" };
 	static readonly string[] Sounds = { "Sound-Generic-Click", "Sound-Level-Finish-Victory", "Sound-Level-Finish-Loss",
