@@ -66,7 +66,7 @@ public static class PlayExtensions
 
 	/// <summary>From the desktop intro to a level, through the menus, as a player clicks.</summary>
 	public static Play ToLevel(this Play play, int world, int level) => play.Do("click Skip-Button", "wait 1", "click Play-Button", "wait 1",
-		$"click worldPrefab(Clone):{world}", "wait 1", $"click Level(Clone):{level}", "wait 1");
+		$"click worldPrefab(Clone):{world}", "wait 1", $"click Level(Clone):{level}", "wait 0.5");
 
 	/// <summary>Clicks this very object (the host names it NAME:k among those of its name).</summary>
 	public static Play Click(this Play play, GameObject target, string command = "click")
