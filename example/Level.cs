@@ -170,6 +170,7 @@ public partial class Host
 		var vampire = Body("Vampire", Enemy);
 		Add<VampireBehaviour>(vampire, v => { v.enemyStage = 2; v.morcegoPrefab = bat; v.quantityMorcegos = 3; v.clipMorcegosSpawn = Clip("Sound-Bats"); });
 		var zombie = Body("Zombie", Slashable);
+		zombie.GetComponent<BoxCollider>().size = new Vector3(2, 1.5f, 1);   // wide enough to slash across
 		Add<ZombieBehaviour>(zombie, z => { z.clipEating = Clip("Sound-Eating"); z.biteCooldown = 1; z.damage = 10; z.life = 3; });
 		return new[] { vampire, zombie };
 	}

@@ -169,8 +169,8 @@ public class EnemyTests
 		Assert.Equal(y - 0.1f, zombie.transform.position.y, 2);   // it sinks a little each bite
 		var bitten = Blocks().Find(b => b.transform.position == new Vector3(0, -2, 0));
 		Assert.InRange(bitten.health, 10, 20);   // 10 a bite, a bite a second
-		play.Click(zombie, "slash").Click(zombie, "slash").Do("wait 0.1");
-		Assert.True(zombie);
+		play.Click(zombie, "slash").Do("wait 0.1");
+		Assert.Equal(1, zombie.GetComponent<ZombieBehaviour>().life);   // a swipe across slashes twice
 		play.Click(zombie, "slash").Do("wait 0.1");
 		Assert.False(zombie);
 		Assert.Equal(0, GlobalValues.spawnedMobs);
