@@ -74,4 +74,18 @@ public class LevelTests
 		Assert.Contains(Engine.Objects, go => go.GetComponent<AudioSource>()?.clip == SoundManager.clipGenericSlash);
 		Assert.Equal(Play.Find("Game-Background").transform.position.x + 150 * 15f / 960, Play.Find("Touch-Trail").transform.position.x, 1);
 	}
+
+	[Fact]
+	public void HauntedHillThunderFlashesForAFifthOfASecondAtRandom()
+	{
+		var play = new Play("desktop", null, PlayExtensions.Returning.With("world2\t1", "world2level0\t1")).ToLevel(3, 1).Do("wait 0.1");
+		Assert.Null(Play.Find("Game-Background-Thunder-01"));
+		int[] lit = new int[2];
+		for (int i = 0; i < 660; i++)
+		{
+			play.host.Wait(Engine.frameLength);
+			for (int k = 0; k < 2; k++) if (Play.Find("Game-Background-Thunder-0" + (k + 1))) lit[k]++;
+		}
+		Assert.All(lit, frames => Assert.InRange(frames, 12, 12 * 6));   // 1 to 10 s apart, 0.2 s each
+	}
 }
