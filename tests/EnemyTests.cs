@@ -53,6 +53,8 @@ public class EnemyTests
 		play.Click(late).Do("wait 0.1");
 		Assert.Equal(100, GlobalValues.currentLevelScore);
 		Assert.Equal(0, GlobalValues.spawnedMobs);
+		play.Do("wait 3");
+		Assert.False(soldier.grenade);   // a dropped weapon goes after a while
 	}
 
 	[Fact]

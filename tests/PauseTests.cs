@@ -12,6 +12,7 @@ public class PauseTests
 		Assert.True(GlobalValues.paused);
 		Assert.NotNull(Play.Find("Pause-Window"));
 		Assert.Equal("1 - 2", Play.Get<TextMesh>("Pause-Level").text);
+		Assert.Null(Play.Find("FX-Off"));   // the sound is on
 		Assert.Equal(0, Time.timeScale);
 		Assert.InRange(SoundManager.musicSoundVolume, 1e-10f, 1e-8f);
 		Assert.InRange(SoundManager.fxSoundVolume, 1e-10f, 1e-8f);

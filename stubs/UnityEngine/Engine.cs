@@ -176,12 +176,11 @@ namespace UnityEngine
 				}
 		}
 
-		internal static void SetActive(GameObject go, bool state)
+		/// <summary>After an object's flag changed: an object that became active wakes or is enabled.</summary>
+		internal static void Activated(GameObject go)
 		{
-			if (go.activeSelf == state) return;
-			go.activeSelf = state;
 			if (go.asset || building != null) return;
-			if (state)
+			if (go.activeSelf)
 			{
 				foreach (Component c in go.components.ToArray())
 					if (c is Behaviour b && b.awoken && b.isEnabled && Live(b)) Call(b, "OnEnable");

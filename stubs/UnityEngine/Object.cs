@@ -53,11 +53,28 @@ namespace UnityEngine
 		public GameObject() : this("New Game Object") { }
 
 		/// <summary>Unity 3's flag: the object's own state; its children keep theirs.</summary>
-		public bool active { get => activeSelf; set => Engine.SetActive(this, value); }
+		public bool active
+		{
+			get => activeSelf;
+			set
+			{
+				if (activeSelf == value) return;
+				activeSelf = value;
+				Engine.Activated(this);
+			}
+		}
+		/// <summary>Sets the whole hierarchy first, then wakes or enables what became active.</summary>
 		public void SetActiveRecursively(bool state)
 		{
-			Engine.SetActive(this, state);
-			foreach (Transform child in transform) child.gameObject.SetActiveRecursively(state);
+			var changed = new List<GameObject>();
+			Mark(this, changed, state);
+			foreach (GameObject go in changed) if (go.activeSelf == state) Engine.Activated(go);
+		}
+		static void Mark(GameObject go, List<GameObject> changed, bool state)
+		{
+			if (go.activeSelf != state) changed.Add(go);
+			go.activeSelf = state;
+			foreach (Transform child in go.transform) Mark(child.gameObject, changed, state);
 		}
 
 		public Renderer renderer => GetComponent<Renderer>();
