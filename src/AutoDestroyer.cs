@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Removes a dropped weapon three seconds after it was dropped.
+/// Removes the object it sits on three seconds after it starts: a dropped weapon (the host's
+/// placeholder effects use it too).
 /// </summary>
 public class AutoDestroyer : MonoBehaviour
 {
