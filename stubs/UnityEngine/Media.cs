@@ -93,6 +93,5 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string clipName, float fadeLength, PlayMode mode) => Play(clipName, mode);
-		public bool IsPlaying(string clipName) => playing == clipName;
 	}
 }

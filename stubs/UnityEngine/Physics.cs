@@ -25,13 +25,13 @@ namespace UnityEngine
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112 }
+	public enum RigidbodyConstraints { FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public float mass = 1, drag;
-		public bool useGravity = true, isKinematic;
+		public bool useGravity = true;
 		public RigidbodyConstraints constraints;
 		public Vector3 centerOfMass;
 
@@ -57,7 +57,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public struct LayerMask
@@ -86,7 +85,7 @@ namespace UnityEngine
 				if (Hit(ray, min, max, out float t) && t <= best)
 				{
 					best = t;
-					hit = new RaycastHit { collider = c, distance = t };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;
@@ -121,7 +120,6 @@ namespace UnityEngine
 			var bodies = Engine.Live<Rigidbody>();
 			foreach (Rigidbody r in bodies)
 			{
-				if (r.isKinematic) continue;
 				if (r.useGravity) r.velocity += gravity * dt;
 				r.velocity *= Math.Max(0, 1 - r.drag * dt);
 				if ((r.constraints & RigidbodyConstraints.FreezePositionX) != 0) r.velocity.x = 0;
@@ -165,7 +163,6 @@ namespace UnityEngine
 	/// <summary>An orthographic camera looking along +z.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5, depth;
 		public int cullingMask = -1;
 
