@@ -4,7 +4,7 @@ using Xunit;
 
 public class EndTests
 {
-	static Play Level(int world, int level, params string[] prefs) => new Play("desktop", null, PlayExtensions.Returning.With(prefs)).ToLevel(world, level);
+	static Play Level(int world, int level, params string[] prefs) => PlayExtensions.AtLevel(world, level, prefs);
 
 	/// <summary>Plays as a careful player until the level ends: cuts parachutes, flags and zombies,
 	/// taps the others once they are harmless.</summary>
@@ -70,7 +70,7 @@ public class EndTests
 	[Fact]
 	public void StarsNeedAScoreAboveTheirRequirementAndAHighScoreIsKeptOnlyWhenBeaten()
 	{
-		var play = Level(1, 2, "world0level1\t1", "world0level1highScore\t800");   // stars at 200, 500 and 900
+		var play = Level(1, 2, "world0level1highScore\t800");   // stars at 200, 500 and 900
 		End(500);
 		Assert.Null(Play.Find("High-Score-Icon"));
 		Assert.Equal("800", Play.Get<TextMesh>("High-Score-Text").text);
@@ -83,14 +83,14 @@ public class EndTests
 	[Fact]
 	public void TheLastLevelOfAWorldUnlocksTheNextWorldAndTheLastWorldsUnlocksNothing()
 	{
-		var play = Level(1, 4, "world0level3\t1");
+		var play = Level(1, 4);
 		End(0);
 		play.Do("wait 3");
 		Assert.True(GlobalValues.worldList[1].unlocked);
 		Assert.False(GlobalValues.worldList[1].worldLevels[0].unlocked);
 		Assert.Contains("world1\t1", File.ReadAllLines(play.prefs));
 
-		play = Level(3, 4, "world1\t1", "world2\t1", "world2level0\t1", "world2level3\t1");
+		play = Level(3, 4);
 		End(0);
 		play.Do("wait 3");
 		Assert.DoesNotContain("error", play.Output);
@@ -100,7 +100,7 @@ public class EndTests
 	[Fact]
 	public void ALostLevelShowsTheFailedFlagBarsNextAndUnlocksNothingButKeepsTheHighScore()
 	{
-		var play = Level(1, 2, "world0level1\t1");
+		var play = Level(1, 2);
 		End(300, lost: true);
 		Assert.NotNull(Play.Find("Failed-Flag"));
 		Assert.NotNull(Play.Find("Level-Failed-Text"));
@@ -115,7 +115,7 @@ public class EndTests
 	[Fact]
 	public void SkipJumpsToTheFinalStateAndMenuAndReplayLeaveTheLevel()
 	{
-		var play = Level(1, 2, "world0level1\t1");
+		var play = Level(1, 2);
 		End(600);
 		play.Do("wait 1.2", "click Skip-Button", "wait 0.1");   // in the middle of the count-up
 		Assert.Null(Play.Find("Skip-Button"));

@@ -7,7 +7,7 @@ public class EnemyTests
 	/// <summary>A level with its spawner held back: the tutorial's in 1-01, a limit of 0 elsewhere.</summary>
 	static Play Level(int world)
 	{
-		var play = new Play("desktop", null, PlayExtensions.Returning.With("world1\t1", "world2\t1", "world1level0\t1", "world2level0\t1")).ToLevel(world, 1);
+		var play = PlayExtensions.AtLevel(world, 1);
 		if (world > 1) GlobalValues.spawnedMobsLimit = 0;
 		return play;
 	}

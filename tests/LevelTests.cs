@@ -4,8 +4,7 @@ using Xunit;
 
 public class LevelTests
 {
-	static Play Level(int world, int level) => new Play("desktop", null, PlayExtensions.Returning.With(
-		"world1\t1", "world2\t1", $"world{world - 1}level{level - 1}\t1")).ToLevel(world, level);
+	static Play Level(int world, int level) => PlayExtensions.AtLevel(world, level);
 
 	static List<GameObject> Enemies() => Engine.Objects.FindAll(go => go.GetComponent<HelmetBehaviour>() || go.GetComponent<HeadBehaviour>() || go.GetComponent<FlagBehaviour>());
 
@@ -78,7 +77,7 @@ public class LevelTests
 	[Fact]
 	public void HauntedHillThunderFlashesForAFifthOfASecondAtRandom()
 	{
-		var play = new Play("desktop", null, PlayExtensions.Returning.With("world2\t1", "world2level0\t1")).ToLevel(3, 1).Do("wait 0.1");
+		var play = Level(3, 1).Do("wait 0.1");
 		Assert.Null(Play.Find("Game-Background-Thunder-01"));
 		int[] lit = new int[2];
 		for (int i = 0; i < 660; i++)

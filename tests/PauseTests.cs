@@ -3,7 +3,7 @@ using Xunit;
 
 public class PauseTests
 {
-	static Play Level() => new Play("desktop", null, PlayExtensions.Returning.With("world0level1\t1")).ToLevel(1, 2);
+	static Play Level() => PlayExtensions.AtLevel(1, 2);
 
 	[Fact]
 	public void ThePauseButtonEscapeAndSuspendPauseAndContinueRestores()

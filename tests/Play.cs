@@ -64,6 +64,10 @@ public static class PlayExtensions
 		return all.ToArray();
 	}
 
+	/// <summary>A returning player with the level and its world unlocked, started and clicked through to that level.</summary>
+	public static Play AtLevel(int world, int level, params string[] prefs) =>
+		new Play("desktop", null, Returning.With($"world{world - 1}\t1", $"world{world - 1}level{level - 1}\t1").With(prefs)).ToLevel(world, level);
+
 	/// <summary>From the desktop intro to a level, through the menus, as a player clicks.</summary>
 	public static Play ToLevel(this Play play, int world, int level) => play.Do("click Skip-Button", "wait 1", "click Play-Button", "wait 1",
 		$"click worldPrefab(Clone):{world}", "wait 1", $"click Level(Clone):{level}", "wait 0.5");
