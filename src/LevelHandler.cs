@@ -90,7 +90,7 @@ public class LevelHandler : MonoBehaviour
                 GameObject tempEnemy = possibleEnemies[Random.Range(0, possibleEnemies.Count)];
 
                 // If the flag buff is active, do not spawn a marshal
-                if (GlobalValues.flagBuffActive && possibleEnemies.Count > 1)
+                if (GlobalValues.flagBuffActive && possibleEnemies.Exists(e => !e.name.Contains("Marshal")))
                 {
                     // Rerolls until the pick is not a Marshal.
                     while (tempEnemy.name.Contains("Marshal"))

@@ -16,7 +16,7 @@ public class PilotBehaviour : HelmetBehaviour {
 
 	override protected void Start () {
         base.Start ();
-		myRigidbody.centerOfMass = myTransform.position;
+		myRigidbody.centerOfMass = Vector3.zero;
 	}
 
 	override protected void CollisionEffects(Collision col)

@@ -27,7 +27,7 @@ public class ThorBehaviour : HelmetBehaviour {
 		for(int i = 0; i < hammer.Length; i++)
 		{
 			// Only hammers still parented are thrown; each gets its own random push.
-			if(hammer[i].transform.parent == myTransform)
+			if(hammer[i] && hammer[i].transform.parent == myTransform)
 			{
 				// detach realoaded
 				hammer[i].transform.parent = null;

@@ -152,7 +152,8 @@ public class TouchHandlerGameHud : MonoBehaviour
                 else if(!GlobalValues.paused)
                 {
                     Instantiate(GlobalValues.feedbackShot,new Vector3(ray.origin.x, ray.origin.y, 0),Quaternion.Euler(270,0,0));
-                    SoundManager.PlaySound(SoundManager.clipGenericTap, myTransform);
+                    if(GlobalValues.playTapSound)
+                        SoundManager.PlaySound(SoundManager.clipGenericTap, myTransform);
                 }
             }
         }

@@ -53,11 +53,11 @@ public class TouchHandlerScroll : MonoBehaviour
                         }
                     }
 
-                    if(t.phase == TouchPhase.Ended)
+                    if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                     {
                         // buttonClick is set only when the Began ray hit something, so
                         // targetObject is never null here.
-                        if(buttonClick)
+                        if(buttonClick && t.phase == TouchPhase.Ended)
                         {
                             targetObject.SendMessage("OnMouseClickDown", SendMessageOptions.DontRequireReceiver);
                         }

@@ -12,7 +12,7 @@ public class VikingBehaviour : HelmetBehaviour {
 
 	override protected void Start () {
         base.Start ();
-		myRigidbody.centerOfMass = myTransform.position;
+		myRigidbody.centerOfMass = Vector3.zero;
 	}
 
 	override protected void CollisionEffects(Collision col)

@@ -90,6 +90,7 @@ public class EnemyTests
 		var play = Level(1);
 		var pilot = Spawn("Pilot", 0).GetComponent<PilotBehaviour>();
 		play.Do("wait 0.5");
+		Assert.Equal(Vector3.zero, pilot.rigidbody.centerOfMass);   // local: at the body, wherever it spawned
 		GameObject broken = pilot.parachuteBroken;
 		Assert.False(broken.active);
 		play.Do("slash Parachute", "wait 0.1");
@@ -134,13 +135,27 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void WithTheFlagUpAPoolOfOnlyMarshalsStillSpawnsOne()
+	{
+		var play = Level(1);
+		GlobalValues.flagBuffActive = true;
+		GameObject marshal = System.Array.Find(GlobalValues.levelHandler.totalEnemies, e => e.name == "Marshal");
+		GlobalValues.levelHandler.possibleEnemies = new List<GameObject> { marshal, marshal };
+		var run = System.Threading.Tasks.Task.Run(() => play.Do("click Tutorial-Ok", "wait 3"));
+		Assert.True(run.Wait(10000), "the spawner hung");
+		Assert.NotNull(Play.Find("Marshal(Clone)"));
+	}
+
+	[Fact]
 	public void VikingIslandEnemiesThrowSpearAxeAndHammers()
 	{
 		var play = Level(2);
 		var roman = Spawn("Roman", -3).GetComponent<RomanBehaviour>();
 		var viking = Spawn("Viking", 0).GetComponent<VikingBehaviour>();
 		var thor = Spawn("Thor", 3).GetComponent<ThorBehaviour>();
-		play.Do("wait 0.5", "slash Bear-Parachute", "wait 0.1");
+		play.Do("wait 0.5");
+		Assert.Equal(Vector3.zero, viking.rigidbody.centerOfMass);
+		play.Do("slash Bear-Parachute", "wait 0.1");
 		Assert.Equal(2, viking.enemyStage);
 		Assert.NotNull(viking.GetComponent<EnemyRotation>());
 		GameObject spear = roman.spear, axe = viking.axe;
