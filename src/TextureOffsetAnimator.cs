@@ -10,13 +10,13 @@ public class TextureOffsetAnimator : MonoBehaviour {
 		myMaterial = renderer.material;
 		// The offset lives in shared state indexed by backgroundIndex, so it carries over between
 		// scenes and objects sharing an index scroll together.
-		myMaterial.mainTextureOffset = (Vector2) GlobalValues.backgroundOffset[backgroundIndex];
+		myMaterial.mainTextureOffset = GlobalValues.backgroundOffset[backgroundIndex];
 	}
 	
 	void Update () {
 		// Speed is added per frame, not per second.
 		GlobalValues.backgroundOffset[backgroundIndex].x += speed;
 		
-		myMaterial.mainTextureOffset = Vector2.Lerp(myMaterial.mainTextureOffset, (Vector2) GlobalValues.backgroundOffset[backgroundIndex], 0.5f);
+		myMaterial.mainTextureOffset = Vector2.Lerp(myMaterial.mainTextureOffset, GlobalValues.backgroundOffset[backgroundIndex], 0.5f);
 	}
 }

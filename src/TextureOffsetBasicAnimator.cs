@@ -15,6 +15,6 @@ public class TextureOffsetBasicAnimator : MonoBehaviour {
 		backgroundOffset.x += speed;
 		backgroundOffset.y += speed * 0.5f;
 		
-		myMaterial.mainTextureOffset = Vector2.Lerp(myMaterial.mainTextureOffset, (Vector2) backgroundOffset, 0.5f);
+		myMaterial.mainTextureOffset = Vector2.Lerp(myMaterial.mainTextureOffset, backgroundOffset, 0.5f);
 	}
 }
