@@ -31,11 +31,9 @@ public class LevelFinisherButton : MonoBehaviour {
 
                 // Load the current level
 
-                AsyncOperation asyncOp = null;
                 // The half-second wait lets the loading screen show before the load begins.
                 yield return new WaitForSeconds(0.5f);
-                asyncOp = Application.LoadLevelAsync(Application.loadedLevel);
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync(Application.loadedLevel);
             }
         }
         else if(this.name.Contains("Next"))     // If this button is the next one.
@@ -50,11 +48,9 @@ public class LevelFinisherButton : MonoBehaviour {
 
                 // Load the next level
 
-                AsyncOperation asyncOp = null;
                 yield return new WaitForSeconds(0.5f);
                 // This assumes the next level is the following scene in the build order.
-                asyncOp = Application.LoadLevelAsync(Application.loadedLevel + 1);
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync(Application.loadedLevel + 1);
             }
         }
 	}

@@ -79,10 +79,8 @@ public class PauseHandler : MonoBehaviour {
 
             // Load the requested scene
 
-            AsyncOperation asyncOp = null;
             yield return new WaitForSeconds(0.5f);
-            asyncOp = Application.LoadLevelAsync(scene);
-            yield return asyncOp;
+            yield return Application.LoadLevelAsync(scene);
         }
     }
 }

@@ -25,11 +25,9 @@ public class SceneChanger : MonoBehaviour
 
 
                 // Load the vote page
-                AsyncOperation asyncOp = null;
                 // The half-second wait lets the loading screen show before loading starts.
                 yield return new WaitForSeconds(0.5f);
-                asyncOp = Application.LoadLevelAsync("0.6 - Vote Page");
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync("0.6 - Vote Page");
             }
             else
             {
@@ -41,10 +39,8 @@ public class SceneChanger : MonoBehaviour
                 // Show the loading screen.
                 Instantiate(GlobalValues.loadingPrefab, GlobalValues.guiCameraTransform.position + new Vector3(0, 0, 2f), Quaternion.identity);
                 // Load the requested level
-                AsyncOperation asyncOp = null;
                 yield return new WaitForSeconds(0.5f);
-                asyncOp = Application.LoadLevelAsync(levelToLoad);
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync(levelToLoad);
             }
         }
     }
@@ -67,10 +63,8 @@ public class SceneChanger : MonoBehaviour
 
 
                 // Load the vote page
-                AsyncOperation asyncOp = null;
                 yield return new WaitForSeconds(0.5f);
-                asyncOp = Application.LoadLevelAsync("0.6 - Vote Page");
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync("0.6 - Vote Page");
             }
             else
             {
@@ -82,10 +76,8 @@ public class SceneChanger : MonoBehaviour
                 // Show the loading screen.
                 Instantiate(GlobalValues.loadingPrefab, GlobalValues.guiCameraTransform.position + new Vector3(0, 0, 2f), Quaternion.identity);
                 // Load the requested level
-                AsyncOperation asyncOp = null;
                 yield return new WaitForSeconds(0.5f);
-                asyncOp = Application.LoadLevelAsync(levelToLoad);
-                yield return asyncOp;
+                yield return Application.LoadLevelAsync(levelToLoad);
             }
         }
     }
