@@ -27,7 +27,7 @@ public class SpearBehaviour : MonoBehaviour
 			hasHit = true;
 			col.gameObject.SendMessage("DamageBlock", damage);
 			SoundManager.PlaySound(clipSpear, transform);
-			StartCoroutine(FadeArrow());
+			StartCoroutine(FadeOut());
 		}
 
 		// Destroy when it's out
@@ -37,7 +37,7 @@ public class SpearBehaviour : MonoBehaviour
 		}
 	}
 	
-	IEnumerator FadeArrow()
+	IEnumerator FadeOut()
 	{
 		// Alpha starts at 0.5 and drops 1 per second, so fading takes about half a second.
 		while(tempColor.a > 0)
