@@ -15,9 +15,9 @@ public class LevelFinisherButton : MonoBehaviour {
         if(this.name.Contains("Menu"))   // If this button is the menu one.
         {
             // Get the world where the current level is
-            string[] tempString = Application.loadedLevelName.Split('-');
+            string[] levelNameParts = Application.loadedLevelName.Split('-');
             // Go back to the level select scene.
-            StartCoroutine(SceneChanger.ChangeScene("0.4 - Level Select" + tempString[0]));
+            StartCoroutine(SceneChanger.ChangeScene("0.4 - Level Select" + levelNameParts[0]));
         }
         else if(this.name.Contains("Replay"))     // If this button is the replay one.
         {

@@ -37,11 +37,11 @@ public class LevelFinisherHandler : MonoBehaviour {
 	void Awake () 
     {
         // Fetch the level infos.
-        string[] tempString = Application.loadedLevelName.Split('-');
+        string[] levelNameParts = Application.loadedLevelName.Split('-');
         // The scene name must be "world-level" with integers in both parts, or int.Parse throws.
         // Both numbers are 1-based and are reduced by one wherever they index worldList.
-        worldNumber = int.Parse(tempString[0]);
-        levelNumber = int.Parse(tempString[1]);
+        worldNumber = int.Parse(levelNameParts[0]);
+        levelNumber = int.Parse(levelNameParts[1]);
 
         // Use wrapMode = WrapMode.ClampForever in the MoveOut animation.
         this.transform.parent.animation["PauseMoveOut"].wrapMode = WrapMode.ClampForever;

@@ -21,8 +21,8 @@ public class PauseButtonResume : MonoBehaviour {
             if(this.name.Contains("Levels"))
             {
                 // Get only the world name and the push to the select scene.
-                string[] tempString = Application.loadedLevelName.Split('-');
-                this.transform.parent.parent.SendMessage("ChangeScene", "0.4 - Level Select" + tempString[0], SendMessageOptions.DontRequireReceiver);
+                string[] levelNameParts = Application.loadedLevelName.Split('-');
+                this.transform.parent.parent.SendMessage("ChangeScene", "0.4 - Level Select" + levelNameParts[0], SendMessageOptions.DontRequireReceiver);
             }
         }
             

@@ -11,9 +11,9 @@ public class PauseHandler : MonoBehaviour {
         // Disable every window on awake (because the menu itself does not contain any window active).
         pauseWindow.SetActiveRecursively(false);
         // Checks the current level playing.
-        string[] tempString = Application.loadedLevelName.Split('-');
+        string[] levelNameParts = Application.loadedLevelName.Split('-');
         // int.Parse drops leading zeros from the level part, so "1-03" shows "1 - 3".
-        pauseCurrentLevel.text = tempString[0] + " - " + int.Parse(tempString[1]);
+        pauseCurrentLevel.text = levelNameParts[0] + " - " + int.Parse(levelNameParts[1]);
 	}
 	
     /// <summary>
